@@ -515,7 +515,7 @@ public class Controller : MonoBehaviour {
 
 								print("close else");
 
-								if(Application.loadedLevelName == "level2"){
+								if(Application.loadedLevelName == "Level2"){
 									GameObject.Find("MotorBoat").GetComponent<Animator>().enabled = true;
 		                           	GameObject.Find("MotorBoat").GetComponent<AudioSource>().Play();
 		                            }

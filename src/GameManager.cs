@@ -100,7 +100,7 @@ public class GameManager : MonoBehaviour {
 		{
 			if (NextButton.GetScreenRect().Contains(Input.mousePosition) && LevelCompleted)
 			{
-				// Here level 15 leads to the final screen, while FinishLevel uses 30.
+				// Level 15 leads to the final screen, as in FinishLevel.
 				if ( CurrentLevel != 15 )
 				{
 					Time.timeScale = 1f;
@@ -137,7 +137,7 @@ public class GameManager : MonoBehaviour {
 		if(CurrentLevel+1 > PlayerPrefs.GetInt("LevelsUnlocked"))
 			PlayerPrefs.SetInt("LevelsUnlocked", CurrentLevel+1);
 		
-		if (CurrentLevel != 30) 
+		if (CurrentLevel != 15) 
 		{
 			Application.LoadLevel("LevelComplete");  
 		}

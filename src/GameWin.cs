@@ -138,6 +138,7 @@ public class GameWin : MonoBehaviour {
             if (Share.GetScreenRect().Contains(Input.mousePosition))
             {
 				OnButtonClick(Share.gameObject);
+				FacebookHandler.Instance.Share();
             }
 			if (MGames.GetScreenRect().Contains(Input.mousePosition))
             {

@@ -170,6 +170,7 @@ public class LevelComplete : MonoBehaviour
 		{
 			AdsManager.Instance.ShowShareDialog(CurrentLevel);
 		}
+		EntryAnimation();
 	}
 
 	//Animation Entry animation
@@ -236,10 +237,12 @@ public class LevelComplete : MonoBehaviour
 			{
 				if(RateMe_Yes.GetScreenRect().Contains(Input.mousePosition)) 
 				{
+					HideRating();
 					Debug.Log("RateYes");
 				}
 				if(RateMe_No.GetScreenRect().Contains(Input.mousePosition)) 
 				{
+					HideRating();
 					Debug.Log("RateNo");
 				}
 			}
@@ -281,11 +284,11 @@ public class LevelComplete : MonoBehaviour
 		iTween.MoveTo(RateMe_No.gameObject , iTween.Hash("y", -1.5f, "time", 0.35f, "delay", 0.2f, "easetype", iTween.EaseType.easeOutBack ));
 	}
 	/// <summary>
-	/// Only showrating is cleared here, so showShare stays true after the share popup hides.
+	/// Only showShare is cleared here; the rate popup keeps its own flag.
 	/// </summary>
 	void HideShare()
 	{
-		showrating = false;
+		showShare = false;
 		ShareText.enabled = false;
 		iTween.FadeTo(RateMe_Faded.gameObject , iTween.Hash("a", 0f, "time", 0.5f, "delay", 0.1f, "easetype", iTween.EaseType.linear ));
 		iTween.MoveTo(ShareMe_Popup.gameObject , iTween.Hash("y", -1.5f, "time", 0.35f, "delay", 0.2f, "easetype", iTween.EaseType.easeOutBack ));

@@ -35,6 +35,7 @@ public class LevelFail : MonoBehaviour
 		ButtonTextureSizer (Home, 106.0f, 106.0f );
 
 		AdsManager.Instance.SetStatusWithDelay(ReachedPage.LevelFail,AdsManager.Instance.levelFailAdDelay,0);
+		EntryAnimation();
 	}
 
 	/// <summary>

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TimeManager : MonoBehaviour {
+
+	public static bool LevelFailed = false;
+
+	public static void ResetTimer()
+	{
+		LevelFailed = false;
+	}
+}
