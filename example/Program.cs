@@ -129,7 +129,11 @@ public static class Program {
 		string what = text != null ? "text \"" + text.text + "\" " + text.color
 			: label != null ? (label.enabled ? "text shown" : "text hidden")
 			: texture != null ? "rect " + texture.GetScreenRect() + " " + texture.color + (texture.enabled ? "" : " disabled")
-			: "at " + o.transform.position;
+			: "at " + o.transform.position + " turned " + o.transform.eulerAngles;
+		var animator = o.GetComponent<Animator>();
+		var audio = o.GetComponent<AudioSource>();
+		if (animator != null) what += animator.enabled ? ", animator on" : ", animator off";
+		if (audio != null) what += audio.isPlaying ? ", sound playing" : ", sound stopped";
 		Console.WriteLine(name + ": " + what + (o.activeInHierarchy ? "" : " (inactive)"));
 	}
 }

@@ -28,7 +28,7 @@ public class LevelSelection : MonoBehaviour
 
         // When all 15 levels are unlocked, the unlock-all button is hidden. Its click is also
         // gated on activeInHierarchy.
-        if (PlayerPrefs.GetInt("LevelsUnlocked") == 15)
+        if (PlayerPrefs.GetInt("LevelsUnlocked") >= 15)
         {
             UnlockAllLevel.gameObject.SetActive(false);
         }
@@ -57,7 +57,7 @@ public class LevelSelection : MonoBehaviour
 
     void RequestToBuyAllLevel(int _lSelectionIndex)
     {
-        if (PlayerPrefs.GetInt("LevelsUnlocked") == 15)
+        if (PlayerPrefs.GetInt("LevelsUnlocked") >= 15)
         {
             return;
         }

@@ -34,8 +34,10 @@ public class ScreenTests {
 
 	[Fact]
 	public void BackLeavesLevelSelectionAndUnlockAllHidesOnceAllAreUnlocked() {
-		Play.Start("LevelSelection", ("LevelsUnlocked", 15));
+		// Finishing level 15 leaves LevelsUnlocked at 16.
+		Play.Start("LevelSelection", ("LevelsUnlocked", 16));
 		Assert.False(Play.Find("UnlockAllLevel").activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("lSelectionIndex"));
 		Play.Do("click Back", "wait 0.4");
 		Assert.Equal("SharkSelection", Play.Scene);
 	}
