@@ -113,7 +113,6 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 	}
 
@@ -193,7 +192,7 @@ namespace UnityEngine {
 			set => localRotation = up == null ? value : Quaternion.Inverse(up.rotation) * value;
 		}
 
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		public Vector3 eulerAngles => rotation.eulerAngles;
 
 		public void Translate(Vector3 translation, Space relativeTo) =>
 			position = position + (relativeTo == Space.World ? translation : rotation * translation);
