@@ -12,9 +12,9 @@ public class Enemy : MonoBehaviour {
     }
 
     void Update() {
-        // Quaternion.z is a normalized component in the range -1 to 1, so this comparison against
-        // 20 is never true and the reset never runs.
-        if (transform.rotation.z >= 20f)
+        // The z angle runs from 0 to 360 degrees, so any tilt about z outside 0 to 20 sets the
+        // enemy upright again.
+        if (transform.eulerAngles.z >= 20f)
             transform.localRotation = Quaternion.Euler(0, 0, 0);
     }
 

@@ -100,6 +100,8 @@ public class GameManager : MonoBehaviour {
 		{
 			if (NextButton.GetScreenRect().Contains(Input.mousePosition) && LevelCompleted)
 			{
+				// The pending FinishLevel dies with this scene, so progress is stored here first.
+				FinishLevel();
 				// Level 15 leads to the final screen, as in FinishLevel.
 				if ( CurrentLevel != 15 )
 				{

@@ -148,7 +148,7 @@ public class LevelSelection : MonoBehaviour
             if (HiddenSelector.GetScreenRect().Contains(Input.mousePosition) && CurrentIndex <= PlayerPrefs.GetInt("LevelsUnlocked"))
             {
                 PlayerPrefs.SetInt("Level", CurrentIndex); // level lock condition 
-                GameHandler.Instance.loadLevelName = "Level" + CurrentIndex.ToString();
+                if (GameHandler.Instance) GameHandler.Instance.loadLevelName = "Level" + CurrentIndex.ToString();
                 LoadingPage.intoGame = true; // loading page is a true don`t show a level selection 
                 StartCoroutine(RequestToLoad("Loading")); //next load a gameplay page
             }

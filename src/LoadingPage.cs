@@ -11,7 +11,8 @@ public class LoadingPage : MonoBehaviour {
 		if(intoGame)
 		{
 			intoGame = false;
-			Application.LoadLevel(GameHandler.Instance.loadLevelName);
+			// Without a GameHandler the level is taken from the number level selection stored.
+			Application.LoadLevel(GameHandler.Instance ? GameHandler.Instance.loadLevelName : "Level" + PlayerPrefs.GetInt("Level"));
 		}
 		else
 		{

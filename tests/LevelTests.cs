@@ -133,6 +133,7 @@ public class LevelTests {
 		Assert.All(Enumerable.Range(1, 4), i => Assert.Equal(1f, Play.Get<GUITexture>("GreenRing" + i).color.a));
 		Play.Do("click NextButton");
 		Assert.Equal("LevelComplete", Play.Scene);
+		Assert.Equal(2, PlayerPrefs.GetInt("LevelsUnlocked"));
 	}
 
 	[Fact]
