@@ -200,7 +200,7 @@ public class Controller : MonoBehaviour {
 		}
 		return true;
 	}
-	void ShowToturial(bool isEnable)
+	void ShowTutorial(bool isEnable)
 	{
 		print("in showtutorial");
 		if(isEnable){
@@ -462,7 +462,7 @@ public class Controller : MonoBehaviour {
 									UnityEngine.Time.timeScale = 1f;
 									print("in if okbtn");
 								}else{
-									ShowToturial(false);
+									ShowTutorial(false);
 									// Storing 1 marks the tutorial complete for IsTutorialComplete
 									// from now on, and the timer start in Update keys on this same
 									// value.
@@ -574,12 +574,12 @@ public class Controller : MonoBehaviour {
 				ScorePop.transform.position = new Vector2(0.5f,0.4f);
 				// Random.Range with int arguments excludes the upper bound, so this yields 10, 20
 				// or 30.
-				int rN = 10*Mathf.RoundToInt(Random.Range(1,4));
-				ScorePop.text ="+" + rN;
+				int points = 10*Mathf.RoundToInt(Random.Range(1,4));
+				ScorePop.text ="+" + points;
 				if(ObjBody.rigidbody){
 					ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+10,MoveDir.z)*40);
 				}
-				PlayerPrefs.SetInt( "LevelScore",PlayerPrefs.GetInt("LevelScore")+rN);
+				PlayerPrefs.SetInt( "LevelScore",PlayerPrefs.GetInt("LevelScore")+points);
 				Invoke("ResetSCorePop",2.1f);
 				// Retagging makes later contacts fall into the "ObjNoScore" case, so each object
 				// scores and counts toward its task only once.
@@ -595,14 +595,14 @@ public class Controller : MonoBehaviour {
 				ScorePopColor.a = 1f;
 				ScorePop.text = string.Empty;
 				ScorePop.transform.position = new Vector2(0.5f,0.4f);
-				rN = 10*Mathf.RoundToInt(Random.Range(1,4));
-				ScorePop.text ="+" + rN;
+				points = 10*Mathf.RoundToInt(Random.Range(1,4));
+				ScorePop.text ="+" + points;
 				if(ObjBody.rigidbody){
 				// Random.Range(6,6) with equal int bounds returns 6, so this multiplier is always
 				// 6.
 				ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+10,MoveDir.z) * Mathf.Round(Random.Range(6,6)));
 				}
-				PlayerPrefs.SetInt( "LevelScore",PlayerPrefs.GetInt("LevelScore")+rN);
+				PlayerPrefs.SetInt( "LevelScore",PlayerPrefs.GetInt("LevelScore")+points);
 				 Invoke("ResetSCorePop",2.1f);
 				ObjBody.gameObject.tag = "ObjNoScore";
 			break;
@@ -616,12 +616,12 @@ public class Controller : MonoBehaviour {
 				ScorePopColor.a = 1f;
 				ScorePop.text = string.Empty;
 				ScorePop.transform.position = new Vector2(0.5f,0.4f);
-				 rN = 10*Mathf.RoundToInt(Random.Range(1,4));
-				ScorePop.text ="+" + rN;
+				 points = 10*Mathf.RoundToInt(Random.Range(1,4));
+				ScorePop.text ="+" + points;
 				if(ObjBody.rigidbody){
 				ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+6,MoveDir.z) * Mathf.Round(Random.Range(50,70)));
 				}
-				PlayerPrefs.SetInt( "LevelScore",PlayerPrefs.GetInt("LevelScore")+rN);
+				PlayerPrefs.SetInt( "LevelScore",PlayerPrefs.GetInt("LevelScore")+points);
 				 Invoke("ResetSCorePop",2.1f);
 				ObjBody.gameObject.tag = "ObjNoScore";
 			break;
@@ -636,12 +636,12 @@ public class Controller : MonoBehaviour {
 				ScorePopColor.a = 1f;
 				ScorePop.text = string.Empty;
 				ScorePop.transform.position = new Vector2(0.5f,0.4f);
-				rN = 10*Mathf.RoundToInt(Random.Range(1,4));
-				ScorePop.text ="+" + rN;
+				points = 10*Mathf.RoundToInt(Random.Range(1,4));
+				ScorePop.text ="+" + points;
 				if(ObjBody.rigidbody){
 				ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+10,MoveDir.z) * Mathf.Round(Random.Range(6,6)));
 				}
-				PlayerPrefs.SetInt( "LevelScore",PlayerPrefs.GetInt("LevelScore")+rN);
+				PlayerPrefs.SetInt( "LevelScore",PlayerPrefs.GetInt("LevelScore")+points);
 				 Invoke("ResetSCorePop",2.1f);
 				// A distinct tag keeps the weaker push used for boats on later contacts, instead
 				// of the stronger "ObjNoScore" push.
@@ -713,25 +713,25 @@ public class Controller : MonoBehaviour {
 			Debug.Log("Force added");
 		}
 	}
-	void OnTriggerStay (Collider Top1)
+	void OnTriggerStay (Collider other)
 	{
 		
-		if(Top1.gameObject.tag == "WaterTop" && !StillInWater){
+		if(other.gameObject.tag == "WaterTop" && !StillInWater){
 			StillInWater = true;
 		}
 		
 	}
-	void OnTriggerExit (Collider Top2)
+	void OnTriggerExit (Collider other)
 	{
 		
-		if(Top2.gameObject.tag == "WaterTop" && StillInWater){
+		if(other.gameObject.tag == "WaterTop" && StillInWater){
 			StillInWater = false;
 			Debug.Log("Oncomplete Ground");
 		}
 	}
-	void OnTriggerEnter (Collider Top3)
+	void OnTriggerEnter (Collider other)
 	{
-		if(Top3.gameObject.tag == "WaterTop"){
+		if(other.gameObject.tag == "WaterTop"){
 			// The splash sound plays only when entering the surface moving downward faster than
 			// 0.9 units per second, so it fires on landing from a jump.
 			if(GetComponent<Rigidbody>().velocity.y < -0.9f){
@@ -748,7 +748,7 @@ public class Controller : MonoBehaviour {
 			print("timescale 0");
 		}
 		
-		ShowToturial(true);
+		ShowTutorial(true);
 		GameManager.Instance.tutorialText.transform.localPosition = new Vector3(0.4f,0f,25f);
 	}
 	void PauseforTask(){
