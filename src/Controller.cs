@@ -770,9 +770,9 @@ public class Controller : MonoBehaviour {
 	/// Sizes are given in a 1280x800 layout and scaled to the screen. For example, 232 wide on a
 	/// 1920-pixel screen gives 348 pixels.
 	/// </summary>
-	void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight )
+	void GuiTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight )
 	{
-		guitextureName.pixelInset = new Rect(
+		guiTexture.pixelInset = new Rect(
 				0,											//X
 				0,											//Y
 				Screen.width * (textureWidth/buildTexPageWidth) ,	//Width

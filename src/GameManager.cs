@@ -149,11 +149,11 @@ public class GameManager : MonoBehaviour {
 		}
 	}
 
-	void GuiTextureSizer( GUITexture guitextureName, float textureWidth, float textureHeight)
+	void GuiTextureSizer( GUITexture guiTexture, float textureWidth, float textureHeight)
 	{
 		// The sizes are authored for a 1280x800 layout and are scaled per axis. For example, width
 		// 640 on a 1920-wide screen gives 960.
-		guitextureName.pixelInset = new Rect(0, 0, Screen.width * (textureWidth/buildTexPageWidth), Screen.height * (textureHeight/buildTexPageHeight));
+		guiTexture.pixelInset = new Rect(0, 0, Screen.width * (textureWidth/buildTexPageWidth), Screen.height * (textureHeight/buildTexPageHeight));
 	}
 		
 }

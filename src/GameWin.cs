@@ -148,15 +148,15 @@ public class GameWin : MonoBehaviour {
         }
    }
 	
-	void GuiTextureSizer( GUITexture guitextureName, float textureWidth, float textureHeight)
+	void GuiTextureSizer( GUITexture guiTexture, float textureWidth, float textureHeight)
 	{
-		guitextureName.pixelInset = new Rect(0, 0, Screen.width * (textureWidth/buildTexPageWidth), Screen.height * (textureHeight/buildTexPageHeight));
+		guiTexture.pixelInset = new Rect(0, 0, Screen.width * (textureWidth/buildTexPageWidth), Screen.height * (textureHeight/buildTexPageHeight));
 	}
 	
-	void ButtonTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight)
+	void ButtonTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight)
 	{
 		// Both axes scale by width, so the buttons stay square on any aspect ratio. For example,
 		// 106 on a 1920-wide screen gives 159×159.
-		guitextureName.pixelInset = new Rect(0, 0, Screen.width * (textureWidth/buildTexPageWidth), Screen.width * (textureHeight/buildTexPageWidth));
+		guiTexture.pixelInset = new Rect(0, 0, Screen.width * (textureWidth/buildTexPageWidth), Screen.width * (textureHeight/buildTexPageWidth));
 	}
 }

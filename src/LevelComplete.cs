@@ -354,18 +354,18 @@ public class LevelComplete : MonoBehaviour
 	/// Scales a size from the 1280x800 layout to the current screen on each axis independently. On
 	/// a 1920x1080 screen, 805x660 becomes 1207.5x891.
 	/// </summary>
-	void	GuiTextureSizer(GUITexture guitextureName , float textureWidth , float textureHeight)
+	void	GuiTextureSizer(GUITexture guiTexture , float textureWidth , float textureHeight)
 	{
-		guitextureName.pixelInset = new Rect (0.0f, 0.0f, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
+		guiTexture.pixelInset = new Rect (0.0f, 0.0f, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
 	}
 
 	/// <summary>
 	/// Both sides scale by width alone, so buttons stay square whatever the aspect ratio. On a
 	/// 1920-wide screen, 106 becomes 159 by 159.
 	/// </summary>
-	void	ButtonTextureSizer(GUITexture guitextureName , float textureWidth , float textureHeight)
+	void	ButtonTextureSizer(GUITexture guiTexture , float textureWidth , float textureHeight)
 	{
-		guitextureName.pixelInset = new Rect (0.0f, 0.0f, Screen.width * (textureWidth / buildTexPageWidth), ((Screen.width * (textureHeight / buildTexPageWidth))));
+		guiTexture.pixelInset = new Rect (0.0f, 0.0f, Screen.width * (textureWidth / buildTexPageWidth), ((Screen.width * (textureHeight / buildTexPageWidth))));
 	}
 
 

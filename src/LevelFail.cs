@@ -42,9 +42,9 @@ public class LevelFail : MonoBehaviour
 	/// Width and height both use screen width, which keeps buttons square. On a 1280-wide screen, a
 	/// 128 button stays 128x128.
 	/// </summary>
-	void	ButtonTextureSizer(GUITexture guitextureName , float textureWidth , float textureHeight)
+	void	ButtonTextureSizer(GUITexture guiTexture , float textureWidth , float textureHeight)
 	{
-		guitextureName.pixelInset = new Rect (0.0f, 0.0f, Screen.width * (textureWidth / buildTexPageWidth), ((Screen.width * (textureHeight / buildTexPageWidth))));
+		guiTexture.pixelInset = new Rect (0.0f, 0.0f, Screen.width * (textureWidth / buildTexPageWidth), ((Screen.width * (textureHeight / buildTexPageWidth))));
 	}
 
 	void EntryAnimation()
@@ -117,8 +117,8 @@ public class LevelFail : MonoBehaviour
 	/// <summary>
 	/// Each axis scales from the 1280x800 layout. A 805x660 board on 2560x1600 becomes 1610x1320.
 	/// </summary>
-	void	GuiTextureSizer(GUITexture guitextureName , float textureWidth , float textureHeight)
+	void	GuiTextureSizer(GUITexture guiTexture , float textureWidth , float textureHeight)
 	{
-		guitextureName.pixelInset = new Rect (0.0f, 0.0f, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
+		guiTexture.pixelInset = new Rect (0.0f, 0.0f, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
 	}
 }

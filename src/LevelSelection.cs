@@ -166,8 +166,8 @@ public class LevelSelection : MonoBehaviour
         }
     }
 
-    void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight)
+    void GuiTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight)
     {
-        guitextureName.pixelInset = new Rect(0.0f, 0.0f, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
+        guiTexture.pixelInset = new Rect(0.0f, 0.0f, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
     }
 }
