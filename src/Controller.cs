@@ -190,7 +190,7 @@ public class Controller : MonoBehaviour {
 		// Spawns the swim splash facing backwards. It is then found by its "(Clone)" name and
 		// parented to the shark so it follows it; a second clone with the same name could be
 		// picked instead.
-		Instantiate (MoveEffect,new Vector3(transform.position.x,transform.position.y,transform.position.z),Quaternion.Euler(0f,180f,0f));
+		Instantiate (MoveEffect,transform.position,Quaternion.Euler(0f,180f,0f));
 		GameObject.Find("MoveSplash(Clone)").transform.parent = transform;
 	}
 	public bool IsTutorialComplete(){
@@ -574,7 +574,7 @@ public class Controller : MonoBehaviour {
 				ScorePop.transform.position = new Vector2(0.5f,0.4f);
 				// Random.Range with int arguments excludes the upper bound, so this yields 10, 20
 				// or 30.
-				int points = 10*Mathf.RoundToInt(Random.Range(1,4));
+				int points = 10*Random.Range(1,4);
 				ScorePop.text ="+" + points;
 				if(ObjBody.rigidbody){
 					ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+10,MoveDir.z)*40);
@@ -595,12 +595,12 @@ public class Controller : MonoBehaviour {
 				ScorePopColor.a = 1f;
 				ScorePop.text = string.Empty;
 				ScorePop.transform.position = new Vector2(0.5f,0.4f);
-				points = 10*Mathf.RoundToInt(Random.Range(1,4));
+				points = 10*Random.Range(1,4);
 				ScorePop.text ="+" + points;
 				if(ObjBody.rigidbody){
 				// Random.Range(6,6) with equal int bounds returns 6, so this multiplier is always
 				// 6.
-				ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+10,MoveDir.z) * Mathf.Round(Random.Range(6,6)));
+				ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+10,MoveDir.z) * Random.Range(6,6));
 				}
 				PlayerPrefs.SetInt( "LevelScore",PlayerPrefs.GetInt("LevelScore")+points);
 				 Invoke("ResetSCorePop",2.1f);
@@ -616,10 +616,10 @@ public class Controller : MonoBehaviour {
 				ScorePopColor.a = 1f;
 				ScorePop.text = string.Empty;
 				ScorePop.transform.position = new Vector2(0.5f,0.4f);
-				 points = 10*Mathf.RoundToInt(Random.Range(1,4));
+				 points = 10*Random.Range(1,4);
 				ScorePop.text ="+" + points;
 				if(ObjBody.rigidbody){
-				ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+6,MoveDir.z) * Mathf.Round(Random.Range(50,70)));
+				ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+6,MoveDir.z) * Random.Range(50,70));
 				}
 				PlayerPrefs.SetInt( "LevelScore",PlayerPrefs.GetInt("LevelScore")+points);
 				 Invoke("ResetSCorePop",2.1f);
@@ -636,10 +636,10 @@ public class Controller : MonoBehaviour {
 				ScorePopColor.a = 1f;
 				ScorePop.text = string.Empty;
 				ScorePop.transform.position = new Vector2(0.5f,0.4f);
-				points = 10*Mathf.RoundToInt(Random.Range(1,4));
+				points = 10*Random.Range(1,4);
 				ScorePop.text ="+" + points;
 				if(ObjBody.rigidbody){
-				ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+10,MoveDir.z) * Mathf.Round(Random.Range(6,6)));
+				ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+10,MoveDir.z) * Random.Range(6,6));
 				}
 				PlayerPrefs.SetInt( "LevelScore",PlayerPrefs.GetInt("LevelScore")+points);
 				 Invoke("ResetSCorePop",2.1f);
@@ -666,14 +666,14 @@ public class Controller : MonoBehaviour {
 
 			case "ObjNoScore":
 				if(ObjBody.rigidbody){
-				ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+6,MoveDir.z) * Mathf.Round(Random.Range(50,70)));
+				ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+6,MoveDir.z) * Random.Range(50,70));
 				}
 				AudioSource.PlayClipAtPoint (Resources.Load("HitMuliple") as AudioClip, GameObject.FindWithTag ("MainCamera").transform.position);
 			break;
 
 			case "ObjNoScore_EmptyBoat":
 				if(ObjBody.rigidbody){
-				ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+6,MoveDir.z) * Mathf.Round(Random.Range(6,6)));
+				ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x,MoveDir.y+6,MoveDir.z) * Random.Range(6,6));
 				}
 				AudioSource.PlayClipAtPoint (Resources.Load("HitMuliple") as AudioClip, GameObject.FindWithTag ("MainCamera").transform.position);
 			break;

@@ -53,8 +53,6 @@ public class GameManager : MonoBehaviour {
 			uiGUIText.fontSize = Screen.width / 48;
 		}
 		
-		string levelKEYNO = "LV" + CurrentLevel;
-
 		// This is copied to a static so other scripts can read the level target without a
 		// reference to this object.
 		TargetRef = LevelTarget;

@@ -46,7 +46,7 @@ public class GameWin : MonoBehaviour {
 
         // The integer Random.Range excludes its maximum, so this gives 4 or 5. For example, level
         // 3 gives a bonus of 120 or 150.
-        Bonus = CurrentLevel * 10 * Mathf.RoundToInt(UnityEngine.Random.Range(4, 6));
+        Bonus = CurrentLevel * 10 * UnityEngine.Random.Range(4, 6);
 
         // The total adds LevelScore and the bonus each time this screen starts, so loading it
         // again adds them again.

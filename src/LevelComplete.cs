@@ -113,9 +113,8 @@ public class LevelComplete : MonoBehaviour
 		NextLevel = CurrentLevel + 1;
 
 		// Random.Range with two ints excludes the upper bound, so the multiplier is 4 or 5. On
-		// level 3 the bonus is 120 or 150. RoundToInt adds nothing because the value is already
-		// whole.
-		Bonus = CurrentLevel * 10 * Mathf.RoundToInt(UnityEngine.Random.Range(4,6));
+		// level 3 the bonus is 120 or 150.
+		Bonus = CurrentLevel * 10 * UnityEngine.Random.Range(4,6);
 
 		// BestScore compares against this level's score plus the bonus, not against the running
 		// total. It is raised only when that sum beats it, so the leaderboard gets a submission
