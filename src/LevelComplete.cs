@@ -148,11 +148,11 @@ public class LevelComplete : MonoBehaviour
 		ButtonTextureSizer (Share, 106.0f, 106.0f);
 		ButtonTextureSizer (Home, 106.0f, 106.0f);
 		ButtonTextureSizer (Replay, 106.0f, 106.0f);
-		GuiTextureSizer (RateMe_Faded, 1280.0f, 800.0f);
+		GuiTextureSizer (RateMe_Faded, buildTexPageWidth, buildTexPageHeight);
 		GuiTextureSizer (RateMe_Popup, 770.0f, 427.0f);
 		GuiTextureSizer (RateMe_Yes, 130.0f, 62.0f);
 		GuiTextureSizer (RateMe_No, 66.0f, 62.0f);
-		GuiTextureSizer (RateMe_Faded, 1280.0f, 800.0f);
+		GuiTextureSizer (RateMe_Faded, buildTexPageWidth, buildTexPageHeight);
 		GuiTextureSizer (ShareMe_Popup, 770.0f, 427.0f);
 		GuiTextureSizer (ShareMe_Yes, 130.0f, 62.0f);
 		GuiTextureSizer (ShareMe_No, 66.0f, 62.0f);
